@@ -47,8 +47,8 @@ public class EvilnessaAI : MonoBehaviour {
 	/// <summary>
 	/// While true, the appearance countdown is paused; the escape window still runs.
 	/// </summary>
-	public void Drink(bool vodka){
-		drink = vodka;
+	public void Drink(bool drink){
+		this.drink = drink;
 	}
 
 	void Awake () {
