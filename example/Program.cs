@@ -70,6 +70,11 @@ public static class Commands
 			Out.WriteLine("no object " + words[1]);
 			return;
 		}
+		if (target != null && !target.activeInHierarchy && (words[0] == "tap" || words[0] == "hold" || words[0] == "click"))
+		{
+			Out.WriteLine(words[1] + " is hidden");
+			return;
+		}
 		try
 		{
 			Do(words, target);
