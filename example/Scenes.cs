@@ -128,7 +128,7 @@ public static class Scenes
 		// The house and all of the waking world around it.
 		var main = Make("main");
 		var house = main.transform;
-		foreach (var (name, x, z) in new[] { ("FrontDoor", 0f, 0f), ("KitchenDoor", 6f, 10f) })
+		foreach (var (name, x, z) in new[] { ("FrontDoor", 0f, 0f), ("KitchenDoor", 0f, 20f) })
 		{
 			var door = Make(name, house, x, 1f, z, "Door");
 			Box(door, new Vector3(2f, 2f, 0.2f));

@@ -48,7 +48,7 @@ public abstract class Play : IDisposable
 	protected static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
 
 	protected static float Angle(Vector3 a, Vector3 b) =>
-		(float)(System.Math.Acos((a.x * b.x + a.y * b.y + a.z * b.z) / (a.magnitude * b.magnitude)) * 180.0 / System.Math.PI);
+		(float)(System.Math.Acos(System.Math.Clamp((a.x * b.x + a.y * b.y + a.z * b.z) / (a.magnitude * b.magnitude), -1f, 1f)) * 180.0 / System.Math.PI);
 
 	/// <summary>Takes the nearest house skull, then the nightmare's skull that brings the player back.</summary>
 	protected void Nightmare()
