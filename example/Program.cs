@@ -79,7 +79,7 @@ public static class Commands
 		{
 			Do(words, target);
 		}
-		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+		catch (Exception)
 		{
 			Out.WriteLine("cannot do: " + line);
 		}

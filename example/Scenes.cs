@@ -42,7 +42,7 @@ public static class Scenes
 	{
 		var g = Make(name, parent, active: active);
 		Add<Text>(g);
-		Add<Button>(g).onClick.AddListener(() => click());
+		Add<Button>(g).onClick.AddListener(click);
 		return g;
 	}
 
