@@ -127,13 +127,11 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static Collider[] Active() => Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToArray();
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default;
 			float best = maxDistance;
-			foreach (var c in Active())
+			foreach (var c in Engine.Active<Collider>())
 			{
 				float t = c.Enter(ray);
 				if (t >= 0f && t <= best)
@@ -148,7 +146,7 @@ namespace UnityEngine
 		/// <summary>Trigger enter and exit between boxes of which at least one is a trigger.</summary>
 		internal static void Step()
 		{
-			var all = Active();
+			var all = Engine.Active<Collider>();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Length; i++)
 			{
@@ -208,7 +206,7 @@ namespace UnityEngine
 		internal static void CheckVisibility()
 		{
 			var cam = Camera.main;
-			foreach (var r in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Renderer>()).ToArray())
+			foreach (var r in Engine.Active<Renderer>())
 			{
 				bool seen = cam != null && cam.Sees(r.transform.position);
 				if (seen == r.isVisible) continue;
