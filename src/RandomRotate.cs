@@ -6,13 +6,12 @@ public class RandomRotate : MonoBehaviour
 
 	private void Start()
 	{
-		// The step is scaled by the first frame's deltaTime once and then applied every frame, so
-		// spin speed depends on frame rate.
-		dir = new Vector3(Random.Range(-50f, 50f) * Time.deltaTime, Random.Range(-50f, 50f) * Time.deltaTime, Random.Range(-50f, 50f) * Time.deltaTime);
+		// Spin in degrees per second, scaled by each frame's deltaTime in Update.
+		dir = new Vector3(Random.Range(-50f, 50f), Random.Range(-50f, 50f), Random.Range(-50f, 50f));
 	}
 
 	private void Update()
 	{
-		base.transform.Rotate(dir);
+		base.transform.Rotate(dir * Time.deltaTime);
 	}
 }

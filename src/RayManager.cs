@@ -257,11 +257,12 @@ public class RayManager : MonoBehaviour
 		drink = true;
 		cam.ShakeSpeed = 0.7f;
 		cam.ShakeAmplitude = new Vector3(80f, 80f, 2f);
-		// Drunk effects last 60 seconds, then the objective text is restored from the skull count.
+		// Drunk effects last 60 seconds, then the run button and the objective text are restored.
 		yield return new WaitForSeconds(60f);
 		fl.enabled = false;
 		cam.ShakeSpeed = 0f;
 		drink = false;
+		buttonRun.SetActive(value: true);
 		evilnessaAI.Drink(drink: false);
 		switch (count)
 		{

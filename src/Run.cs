@@ -54,9 +54,8 @@ public class Run : MonoBehaviour
 		if (running)
 		{
 			timer -= Time.deltaTime;
-			// The bar drains at timerRun/50 per second; with timerRun 10 that is 0.2 per second,
-			// ending empty after 5 s even though the timer lasts 10.
-			ImageRunIndicator.fillAmount -= Time.deltaTime / (50f / timerRun);
+			// The bar drains over timerRun seconds, as the timer does.
+			ImageRunIndicator.fillAmount -= Time.deltaTime / timerRun;
 			if (timer <= 0f)
 			{
 				// A breath sound plays when stamina runs out, then the button is released.
@@ -71,7 +70,7 @@ public class Run : MonoBehaviour
 		else if (timer < timerRun)
 		{
 			timer += Time.deltaTime;
-			ImageRunIndicator.fillAmount += Time.deltaTime / (50f / timerRun);
+			ImageRunIndicator.fillAmount += Time.deltaTime / timerRun;
 		}
 		if (timer < timerRun)
 		{

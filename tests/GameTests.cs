@@ -115,6 +115,7 @@ public class GameTests : Play
 		Do("wait 60");
 		Assert.False(Get<AudioReverbFilter>("Main Camera").enabled);
 		Assert.Equal("Find the skulls in the house: 0/4", Get<Text>("Objective").text);
+		Assert.True(Get("RunButton").activeSelf);
 	}
 
 	[Fact]
@@ -283,13 +284,13 @@ public class GameTests : Play
 	{
 		var bar = Get<Image>("RunIndicator");
 		Do("hold RunButton", "wait 5.1");
-		Assert.Equal(0f, bar.fillAmount);
+		Assert.InRange(bar.fillAmount, 0.45f, 0.52f);
 		Assert.True(CnInputManager.GetButton("Run"));
 		Do("wait 5");
 		Seen("sound BreathSound: breath");
 		Assert.False(CnInputManager.GetButton("Run"));
 		Do("release RunButton", "wait 2");
-		Assert.InRange(bar.fillAmount, 0.3f, 0.5f);
+		Assert.InRange(bar.fillAmount, 0.15f, 0.25f);
 		Assert.Equal(Color.Lerp(new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), bar.fillAmount).ToString(), bar.color.ToString());
 	}
 
