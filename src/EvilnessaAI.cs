@@ -40,7 +40,7 @@ public class EvilnessaAI : MonoBehaviour {
 
 	vp_FPPlayerDamageHandler damage;
 
-	bool tim;
+	bool scrimStarted;
 
 	bool drink;
 
@@ -61,7 +61,7 @@ public class EvilnessaAI : MonoBehaviour {
 	void Start () {
 		drink = false;
 		attacking = false;
-		tim = false;
+		scrimStarted = false;
 		// With the defaults the ghost appears 120 to 180 seconds in.
 		timer = Random.Range(timerMin, timerMax);
 		timerGameOver = 3f;
@@ -101,7 +101,7 @@ public class EvilnessaAI : MonoBehaviour {
 		buttonCloseEyes.SetActive (false);
 
 		attacking = false;
-		tim = false;
+		scrimStarted = false;
 		timerGameOver = 3f;
 
 		ns.enabled = false;
@@ -169,13 +169,13 @@ public class EvilnessaAI : MonoBehaviour {
 			evilnessaGO.transform.LookAt (transform);
 			attacking = true;
 
-			// tim makes the setup and camera snap run once per attack, while LookAt runs every
-			// frame.
-			if (!tim) {
+			// scrimStarted makes the setup and camera snap run once per attack, while LookAt runs
+			// every frame.
+			if (!scrimStarted) {
 				StartCoroutine (ScrimOn ());
 				// Subtracting 180 degrees of yaw turns the camera to face the ghost.
 				cam.SetRotation (evilnessaGO.transform.eulerAngles - new Vector3 (0f, 180f, 0f));
-				tim = true;
+				scrimStarted = true;
 			}
 		}
 

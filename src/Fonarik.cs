@@ -9,11 +9,11 @@ public class Fonarik : MonoBehaviour {
 	public Sprite fonarikON;
 	public Sprite fonarikOFF;
 
-	bool fon;
+	bool fonarikOn;
 
 	void Awake () {
 		player = GetComponent<vp_FPPlayerEventHandler> ();
-		fon = false;
+		fonarikOn = false;
 	}
 
 	protected void OnEnable () {
@@ -30,8 +30,8 @@ public class Fonarik : MonoBehaviour {
 	/// Slot 1 is the light on and slot 0 is off.
 	/// </summary>
 	public void SetFonarik(){
-		fon = !fon;
-		if (fon) {
+		fonarikOn = !fonarikOn;
+		if (fonarikOn) {
 			player.SetWeapon.TryStart (1);
 		} else {
 			player.SetWeapon.TryStart (0);
@@ -39,7 +39,7 @@ public class Fonarik : MonoBehaviour {
 	}
 
 	void Update () {
-		// The icon follows the actual weapon rather than fon. Other indices leave the sprite as it
+		// The icon follows the actual weapon rather than fonarikOn. Other indices leave the sprite as it
 		// is.
 		if (player.CurrentWeaponIndex.Get () == 1) {
 			imageFonarik.sprite = fonarikON;

@@ -42,7 +42,7 @@ public class Pause : MonoBehaviour
 
 	public AudioSource aus;
 
-	private List<AudioSource> masAus = new List<AudioSource>();
+	private List<AudioSource> pausedAus = new List<AudioSource>();
 
 	private void Awake()
 	{
@@ -128,13 +128,13 @@ public class Pause : MonoBehaviour
 		anim.SetTrigger("Pause");
 		// Only sources playing now are paused and remembered, so PauseOff resumes just those and
 		// not sounds that were already stopped.
-		AudioSource[] array = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
-		for (int i = 0; i < array.Length; i++)
+		AudioSource[] sources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		for (int i = 0; i < sources.Length; i++)
 		{
-			if (array[i].isPlaying)
+			if (sources[i].isPlaying)
 			{
-				masAus.Add(array[i]);
-				array[i].Pause();
+				pausedAus.Add(sources[i]);
+				sources[i].Pause();
 			}
 		}
 		// Pause is toggled rather than set, so PauseOn and PauseOff must alternate.
@@ -143,15 +143,15 @@ public class Pause : MonoBehaviour
 
 	public void PauseOff()
 	{
-		for (int i = 0; i < masAus.Count; i++)
+		for (int i = 0; i < pausedAus.Count; i++)
 		{
 			// Remembered sources may have been destroyed while paused.
-			if (masAus[i] != null)
+			if (pausedAus[i] != null)
 			{
-				masAus[i].Play();
+				pausedAus[i].Play();
 			}
 		}
-		masAus.Clear();
+		pausedAus.Clear();
 		FPPlayer.Pause.Set(!FPPlayer.Pause.Get());
 	}
 

@@ -62,7 +62,7 @@ public class RayManager : MonoBehaviour
 
 	private EvilnessaAI evilnessaAI;
 
-	private AudioReverbFilter fl;
+	private AudioReverbFilter reverb;
 
 	private vp_FPCamera cam;
 
@@ -89,7 +89,7 @@ public class RayManager : MonoBehaviour
 	{
 		playerCamera = GameObject.FindGameObjectWithTag("MainCamera");
 		cam = playerCamera.GetComponent<vp_FPCamera>();
-		fl = playerCamera.GetComponent<AudioReverbFilter>();
+		reverb = playerCamera.GetComponent<AudioReverbFilter>();
 		input = GetComponent<vp_FPInput>();
 		evilnessaAI = GetComponent<EvilnessaAI>();
 	}
@@ -201,25 +201,25 @@ public class RayManager : MonoBehaviour
 		// Each nightmare skull returns the player only once.
 		if (hit.transform.tag == "SkullHor1" && !skull1)
 		{
-			SkullHor1(1);
+			SkullHor(1);
 			skull1 = true;
 			hit.transform.LookAt(playerCamera.transform);
 		}
 		if (hit.transform.tag == "SkullHor2" && !skull2)
 		{
-			SkullHor1(2);
+			SkullHor(2);
 			skull2 = true;
 			hit.transform.LookAt(playerCamera.transform);
 		}
 		if (hit.transform.tag == "SkullHor3" && !skull3)
 		{
-			SkullHor1(3);
+			SkullHor(3);
 			skull3 = true;
 			hit.transform.LookAt(playerCamera.transform);
 		}
 		if (hit.transform.tag == "SkullHor4" && !skull4)
 		{
-			SkullHor1(4);
+			SkullHor(4);
 			skull4 = true;
 			hit.transform.LookAt(playerCamera.transform);
 		}
@@ -241,7 +241,7 @@ public class RayManager : MonoBehaviour
 		// coroutine keeps running because it belongs to this component.
 		Object.Destroy(hit.transform.gameObject);
 		yield return new WaitForSeconds(drinkVodka.length);
-		fl.enabled = true;
+		reverb.enabled = true;
 		float i = 0f;
 		while (i < 1f)
 		{
@@ -259,7 +259,7 @@ public class RayManager : MonoBehaviour
 		cam.ShakeAmplitude = new Vector3(80f, 80f, 2f);
 		// Drunk effects last 60 seconds, then the run button and the objective text are restored.
 		yield return new WaitForSeconds(60f);
-		fl.enabled = false;
+		reverb.enabled = false;
 		cam.ShakeSpeed = 0f;
 		drink = false;
 		buttonRun.SetActive(value: true);
@@ -290,37 +290,37 @@ public class RayManager : MonoBehaviour
 		// 4.
 		StartCoroutine(hor.HorGame(count += 1));
 		// The particle effect is detached so it keeps playing after the skull is destroyed.
-		ParticleSystem component = hit.transform.GetComponentInChildren<ParticleSystem>();
-		component.gameObject.transform.SetParent(null);
-		component.Play();
+		ParticleSystem particles = hit.transform.GetComponentInChildren<ParticleSystem>();
+		particles.gameObject.transform.SetParent(null);
+		particles.Play();
 		Object.Destroy(hit.transform.gameObject);
 	}
 
-	private void SkullHor1(int index)
+	private void SkullHor(int index)
 	{
 		StartCoroutine(hor.NormalGame(index));
-		AudioSource component = hit.transform.gameObject.GetComponent<AudioSource>();
-		component.clip = takeSkull;
-		component.Play();
+		AudioSource skullSource = hit.transform.gameObject.GetComponent<AudioSource>();
+		skullSource.clip = takeSkull;
+		skullSource.Play();
 	}
 
 	private void Door()
 	{
-		Animator component = hit.transform.gameObject.GetComponent<Animator>();
-		AudioSource component2 = hit.transform.gameObject.GetComponent<AudioSource>();
+		Animator doorAnim = hit.transform.gameObject.GetComponent<Animator>();
+		AudioSource doorSource = hit.transform.gameObject.GetComponent<AudioSource>();
 		// The door's Animator bool "Open" is the only state kept; each click flips it and plays
 		// the matching sound.
-		if (component.GetBool("Open"))
+		if (doorAnim.GetBool("Open"))
 		{
-			component.SetBool("Open", value: false);
-			component2.clip = closeSound;
-			component2.Play();
+			doorAnim.SetBool("Open", value: false);
+			doorSource.clip = closeSound;
+			doorSource.Play();
 		}
 		else
 		{
-			component.SetBool("Open", value: true);
-			component2.clip = openSound;
-			component2.Play();
+			doorAnim.SetBool("Open", value: true);
+			doorSource.clip = openSound;
+			doorSource.Play();
 		}
 	}
 }

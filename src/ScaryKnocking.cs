@@ -7,7 +7,7 @@ public class ScaryKnocking : MonoBehaviour
 
 	private List<AudioSource> aus = new List<AudioSource>();
 
-	private List<AudioSource> aus2 = new List<AudioSource>();
+	private List<AudioSource> usedAus = new List<AudioSource>();
 
 	private void Awake()
 	{
@@ -33,13 +33,13 @@ public class ScaryKnocking : MonoBehaviour
 			{
 				aus[index].Play();
 			}
-			aus2.Add(aus[index]);
+			usedAus.Add(aus[index]);
 			aus.RemoveAt(index);
 		}
-		else if (aus2.Count > 0)
+		else if (usedAus.Count > 0)
 		{
-			aus.AddRange(aus2);
-			aus2.Clear();
+			aus.AddRange(usedAus);
+			usedAus.Clear();
 			// The recursion runs once, since aus is now non-empty; if there are no sources at all,
 			// nothing happens.
 			PlaySounds();

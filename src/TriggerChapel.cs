@@ -8,7 +8,7 @@ public class TriggerChapel : MonoBehaviour {
     public Text textDialog;
     public RayManager rayMan;
     private int countTrigger = 0;
-    bool kn = false;
+    bool after4Shown = false;
 
     /// <summary>
     /// The text is cleared after 10 s even if another SetText has replaced it since.
@@ -32,10 +32,10 @@ public class TriggerChapel : MonoBehaviour {
             {
                 StartCoroutine(SetText("trigchapeldo4"));
             }
-            else if (rayMan.count == 4 && kn == false)
+            else if (rayMan.count == 4 && after4Shown == false)
             {
                 StartCoroutine(SetText("trigchapelposle4"));
-                kn = true;
+                after4Shown = true;
             }
         }
     }

@@ -9,7 +9,7 @@ public class TriggerStart : MonoBehaviour {
     public Text textTarget;
     public Text textTargetText;
 
-    bool knopka = false;
+    bool textStarted = false;
 
 	// Use this for initialization
 	void Start () {
@@ -23,11 +23,11 @@ public class TriggerStart : MonoBehaviour {
     {
         if (other.tag == "Player")
         {
-            // knopka makes the delayed text start only once per object.
-            if(knopka == false)
+            // textStarted makes the delayed text start only once per object.
+            if(textStarted == false)
             {
                 StartCoroutine(StartText());
-                knopka = true;
+                textStarted = true;
             }
             
         }

@@ -14,7 +14,7 @@ namespace CnControls
         {
             base.OnDrag(eventData);
 
-            var hAxis = HorizintalAxis.Value;
+            var hAxis = HorizontalAxis.Value;
             var vAxis = VerticalAxis.Value;
 
             // The curve only needs to cover 0 to 1. E.g. -0.5 evaluates at 0.5 and is negated.
@@ -22,7 +22,7 @@ namespace CnControls
             var hSign = Mathf.Sign(hAxis);
             var vSign = Mathf.Sign(vAxis);
 
-            HorizintalAxis.Value = hSign * SensitivityCurve.Evaluate(hSign * hAxis);
+            HorizontalAxis.Value = hSign * SensitivityCurve.Evaluate(hSign * hAxis);
             VerticalAxis.Value = vSign * SensitivityCurve.Evaluate(vSign * vAxis);
         }
     }

@@ -14,22 +14,22 @@ namespace CnControls
         public string VerticalAxisName = "Vertical";
         public ControlMovementDirection JoystickMoveAxis = ControlMovementDirection.Both;
 
-        protected VirtualAxis HorizintalAxis;
+        protected VirtualAxis HorizontalAxis;
         protected VirtualAxis VerticalAxis;
 
         private Vector2 _origin;
 
         private void OnEnable()
         {
-            HorizintalAxis = HorizintalAxis ?? new VirtualAxis(HorizontalAxisName);
+            HorizontalAxis = HorizontalAxis ?? new VirtualAxis(HorizontalAxisName);
             VerticalAxis = VerticalAxis ?? new VirtualAxis(VerticalAxisName);
-            CnInputManager.RegisterVirtualAxis(HorizintalAxis);
+            CnInputManager.RegisterVirtualAxis(HorizontalAxis);
             CnInputManager.RegisterVirtualAxis(VerticalAxis);
         }
 
         private void OnDisable()
         {
-            CnInputManager.UnregisterVirtualAxis(HorizintalAxis);
+            CnInputManager.UnregisterVirtualAxis(HorizontalAxis);
             CnInputManager.UnregisterVirtualAxis(VerticalAxis);
             OnPointerUp(null);
         }
@@ -44,13 +44,13 @@ namespace CnControls
             var offset = eventData.position - _origin;
             var length = (float)System.Math.Sqrt(offset.sqrMagnitude);
             if (length > MovementRange) offset = offset * (MovementRange / length);
-            HorizintalAxis.Value = (JoystickMoveAxis & ControlMovementDirection.Horizontal) != 0 ? offset.x / MovementRange : 0f;
+            HorizontalAxis.Value = (JoystickMoveAxis & ControlMovementDirection.Horizontal) != 0 ? offset.x / MovementRange : 0f;
             VerticalAxis.Value = (JoystickMoveAxis & ControlMovementDirection.Vertical) != 0 ? offset.y / MovementRange : 0f;
         }
 
         public void OnPointerUp(PointerEventData eventData)
         {
-            HorizintalAxis.Value = 0f;
+            HorizontalAxis.Value = 0f;
             VerticalAxis.Value = 0f;
         }
     }
