@@ -207,7 +207,7 @@ public class Hor : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)FPPlayer)
+		if (FPPlayer)
 		{
 			FPPlayer.Register(this);
 		}

@@ -130,11 +130,8 @@ public class Menu : MonoBehaviour
 			// shows 55%, 0.9 shows 100%.
 			proc = async.progress + 0.1f;
 			proc *= 100f;
-			Text obj = textPlay;
 			// The Play label and the loading label both show the percentage.
-			string text = Localization.getLocalizedString("loading") + " " + proc.ToString("n0") + "%";
-			textLoading.text = text;
-			obj.text = text;
+			textPlay.text = textLoading.text = Localization.getLocalizedString("loading") + " " + proc.ToString("n0") + "%";
 		}
 	}
 

@@ -18,8 +18,7 @@ public class MovePlatform : MonoBehaviour
 	{
 		// Integer Range excludes the max, so speed is 3, 4 or 5.
 		speed = Random.Range(3, 6);
-		int num = Random.Range(0, 2);
-		if (num == 0)
+		if (Random.Range(0, 2) == 0)
 		{
 			dir = 1f;
 		}

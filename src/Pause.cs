@@ -85,15 +85,13 @@ public class Pause : MonoBehaviour
 		replay7.text = Localization.getLocalizedString("replay?");
 		menu7.text = Localization.getLocalizedString("mainmenu?");
 		quit7.text = Localization.getLocalizedString("quit?");
-		Text[] array = yes;
-		foreach (Text text in array)
+		foreach (Text text in yes)
 		{
 			text.text = Localization.getLocalizedString("yes");
 		}
-		array = no;
-		foreach (Text text2 in array)
+		foreach (Text text in no)
 		{
-			text2.text = Localization.getLocalizedString("no");
+			text.text = Localization.getLocalizedString("no");
 		}
 		// Missing keys read as 0, so the labels first show 0 and 0% until a saved value or the
 		// default is applied.

@@ -22,7 +22,7 @@ public class TriggerHor : MonoBehaviour {
             m_Camera.SetRotation(m_Camera.Transform.eulerAngles, false, true);
 
             // The player is moved to the origin facing world forward.
-            other.gameObject.transform.position = new Vector3(0f, 0f, 0f);
+            other.gameObject.transform.position = Vector3.zero;
             other.gameObject.transform.rotation = Quaternion.identity;
 
             // Set again after the move so the camera keeps its orientation.
