@@ -61,7 +61,7 @@ public class Hor : MonoBehaviour
 	{
 		// player is this object itself, so this script must sit on the player alongside
 		// vp_FPController and EvilnessaAI.
-		player = base.gameObject;
+		player = gameObject;
 		blur = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<BlurOptimized>();
 		noise = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<NoiseAndScratches>();
 		FPPlayer = player.GetComponent<vp_FPPlayerEventHandler>();
@@ -76,40 +76,40 @@ public class Hor : MonoBehaviour
 	public IEnumerator NormalGame(int indexHor)
 	{
 		yield return new WaitForSeconds(1f);
-		evilnessaAI.Drink(drink: false);
+		evilnessaAI.Drink(false);
 		// Teleports back to playerTransform, which HorGame unparented at the spot where the skull
 		// was taken, then re-parents it so it follows the player again.
 		controller.SetPosition(playerTransform.position);
 		m_Camera.SetRotation(playerTransform.eulerAngles);
 		playerTransform.SetParent(player.transform);
 		noise.enabled = false;
-		main.SetActive(value: true);
+		main.SetActive(true);
 		switch (indexHor)
 		{
 		case 1:
-			hor1.SetActive(value: false);
+			hor1.SetActive(false);
 			// Only after the first nightmare is EvilnessaAI switched on.
 			evilnessaAI.enabled = true;
 			StartCoroutine(SetText("hor1_posle"));
 			textTargetText.text = Localization.getLocalizedString("targettext1");
 			break;
 		case 2:
-			hor2.SetActive(value: false);
+			hor2.SetActive(false);
 			StartCoroutine(SetText("hor2_posle"));
 			textTargetText.text = Localization.getLocalizedString("targettext2");
 			break;
 		case 3:
-			hor3.SetActive(value: false);
+			hor3.SetActive(false);
 			StartCoroutine(SetText("hor3_posle"));
 			textTargetText.text = Localization.getLocalizedString("targettext3");
 			break;
 		// The fourth scene leaves the house haunted: looping chapel sound, film grain without
 		// scratches and a constant camera shake.
 		case 4:
-			hor4.SetActive(value: false);
+			hor4.SetActive(false);
 			ausChapel.loop = true;
 			ausChapel.Play();
-			source4Skulls.SetActive(value: true);
+			source4Skulls.SetActive(true);
 			noise.enabled = true;
 			noise.grainIntensityMax = 0.2f;
 			noise.scratchIntensityMin = 0f;
@@ -122,7 +122,7 @@ public class Hor : MonoBehaviour
 			break;
 		}
 		cam.clearFlags = CameraClearFlags.Skybox;
-		skyTest.SetActive(value: true);
+		skyTest.SetActive(true);
 		RenderSettings.fog = true;
 		ausFon.clip = soundFonMain;
 		ausFon.Play();
@@ -144,9 +144,9 @@ public class Hor : MonoBehaviour
 	{
 		sourceHor.clip = soundTakeSkull;
 		sourceHor.Play();
-		evilnessaAI.Drink(drink: true);
+		evilnessaAI.Drink(true);
 		yield return new WaitForSeconds(1f);
-		skyTest.SetActive(value: false);
+		skyTest.SetActive(false);
 		blur.enabled = true;
 		blur.downsample = 2;
 		blur.blurSize = 10f;
@@ -173,22 +173,22 @@ public class Hor : MonoBehaviour
 		blur.blurIterations = 1;
 		noise.enabled = true;
 		groupPanelBlack.alpha = 0f;
-		main.SetActive(value: false);
+		main.SetActive(false);
 		switch (indexHor)
 		{
 		case 1:
-			hor1.SetActive(value: true);
+			hor1.SetActive(true);
 			StartCoroutine(SetText("hor1"));
 			break;
 		case 2:
-			hor2.SetActive(value: true);
+			hor2.SetActive(true);
 			StartCoroutine(SetText("hor2"));
 			break;
 		case 3:
-			hor3.SetActive(value: true);
+			hor3.SetActive(true);
 			break;
 		case 4:
-			hor4.SetActive(value: true);
+			hor4.SetActive(true);
 			break;
 		}
 		// The player is moved to the world origin with zero rotation; the rotation is forced into

@@ -137,7 +137,7 @@ public class Menu : MonoBehaviour
 
 	public void Play()
 	{
-		textLoading.gameObject.SetActive(value: true);
+		textLoading.gameObject.SetActive(true);
 		activeProgress = true;
 		async = SceneManager.LoadSceneAsync("game");
 	}

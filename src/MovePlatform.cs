@@ -34,8 +34,8 @@ public class MovePlatform : MonoBehaviour
 		{
 			// Moves along local x; direction flips once world x leaves ±7, so a platform started
 			// outside that band can jitter at the edge.
-			base.transform.Translate(new Vector3(dir, 0f, 0f) * Time.fixedDeltaTime * speed);
-			if (base.transform.position.x > 7f || base.transform.position.x < -7f)
+			transform.Translate(new Vector3(dir, 0f, 0f) * Time.fixedDeltaTime * speed);
+			if (transform.position.x > 7f || transform.position.x < -7f)
 			{
 				dir *= -1f;
 			}
@@ -43,7 +43,7 @@ public class MovePlatform : MonoBehaviour
 		else
 		{
 			// Rotation mode spins around y at five times the speed, 15 to 25 degrees per second.
-			base.transform.Rotate(new Vector3(0f, dir, 0f) * Time.fixedDeltaTime * speed * 5f);
+			transform.Rotate(new Vector3(0f, dir, 0f) * Time.fixedDeltaTime * speed * 5f);
 		}
 	}
 }

@@ -12,6 +12,6 @@ public class RandomRotate : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.Rotate(dir * Time.deltaTime);
+		transform.Rotate(dir * Time.deltaTime);
 	}
 }

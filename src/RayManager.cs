@@ -96,14 +96,14 @@ public class RayManager : MonoBehaviour
 
 	private IEnumerator Chest()
 	{
-		evilnessaAI.Drink(drink: true);
+		evilnessaAI.Drink(true);
 		chest = true;
-		skullsInChest.SetActive(value: true);
+		skullsInChest.SetActive(true);
 		ausChest.clip = soundSkullsInChest;
 		ausChest.Play();
 		// Fire and ending wait for the full skulls-in-chest clip.
 		yield return new WaitForSeconds(soundSkullsInChest.length);
-		fire.SetActive(value: true);
+		fire.SetActive(true);
 		StartCoroutine(TheEnd());
 	}
 
@@ -115,9 +115,9 @@ public class RayManager : MonoBehaviour
 		cam.ShakeSpeed = 10f;
 		cam.ShakeAmplitude = new Vector3(5f, 5f, 0f);
 		input.enabled = false;
-		canvasController.SetActive(value: false);
-		canvasPause.SetActive(value: false);
-		canvasEnd.SetActive(value: true);
+		canvasController.SetActive(false);
+		canvasPause.SetActive(false);
+		canvasEnd.SetActive(true);
 		// Forces the camera rotation before Update starts turning the player toward target each
 		// frame.
 		cam.SetRotation(cam.Transform.eulerAngles, nonPhysicsSnap: false, force: true);
@@ -147,8 +147,8 @@ public class RayManager : MonoBehaviour
 		textEnd.text = Localization.getLocalizedString("endText2");
 		yield return new WaitForSeconds(4.5f);
 		buttonEndText.text = Localization.getLocalizedString("mainmenu");
-		textEnd.gameObject.SetActive(value: false);
-		buttonEnd.SetActive(value: true);
+		textEnd.gameObject.SetActive(false);
+		buttonEnd.SetActive(true);
 		// Freezes the game under the end screen; Menu.Start sets timeScale back to 1.
 		Time.timeScale = 0f;
 	}
@@ -157,11 +157,11 @@ public class RayManager : MonoBehaviour
 	{
 		if (end)
 		{
-			base.transform.LookAt(target);
+			transform.LookAt(target);
 		}
 		if (drink && buttonRun.activeSelf)
 		{
-			buttonRun.SetActive(value: false);
+			buttonRun.SetActive(false);
 		}
 		if (!Input.GetMouseButtonDown(0))
 		{
@@ -234,7 +234,7 @@ public class RayManager : MonoBehaviour
 
 	private IEnumerator Vodka()
 	{
-		evilnessaAI.Drink(drink: true);
+		evilnessaAI.Drink(true);
 		ausVodka.clip = drinkVodka;
 		ausVodka.Play();
 		// Destroyed at once so the bottle can't be clicked again while the coroutine runs; the
@@ -262,8 +262,8 @@ public class RayManager : MonoBehaviour
 		reverb.enabled = false;
 		cam.ShakeSpeed = 0f;
 		drink = false;
-		buttonRun.SetActive(value: true);
-		evilnessaAI.Drink(drink: false);
+		buttonRun.SetActive(true);
+		evilnessaAI.Drink(false);
 		switch (count)
 		{
 		case 0:
@@ -312,13 +312,13 @@ public class RayManager : MonoBehaviour
 		// the matching sound.
 		if (doorAnim.GetBool("Open"))
 		{
-			doorAnim.SetBool("Open", value: false);
+			doorAnim.SetBool("Open", false);
 			doorSource.clip = closeSound;
 			doorSource.Play();
 		}
 		else
 		{
-			doorAnim.SetBool("Open", value: true);
+			doorAnim.SetBool("Open", true);
 			doorSource.clip = openSound;
 			doorSource.Play();
 		}

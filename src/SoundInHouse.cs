@@ -15,7 +15,7 @@ public class SoundInHouse : MonoBehaviour
 			// Inside the house the ambient sound is detached from the player so it stays put, and
 			// the reverb zone is turned on.
 			soundFon.transform.SetParent(null);
-			reverbZone.SetActive(value: true);
+			reverbZone.SetActive(true);
 		}
 	}
 
@@ -25,7 +25,7 @@ public class SoundInHouse : MonoBehaviour
 		{
 			// Outside, the ambient sound follows the player again.
 			soundFon.transform.SetParent(player.transform);
-			reverbZone.SetActive(value: false);
+			reverbZone.SetActive(false);
 		}
 	}
 
